@@ -73,7 +73,7 @@ namespace Toolkit.Cast
 		#endregion
 
 		public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType) { return sourceType == typeof(TFrom); }
-		public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType) { return destinationType == typeof(TTo); }
+		public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType) { return destinationType == typeof(TFrom); }
 		public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value) { return From(new { context, culture }, (TFrom)value); }
 		public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType) { return To(new { context, culture, destinationType }, (TTo)value); }
 	}

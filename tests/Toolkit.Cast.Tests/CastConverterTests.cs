@@ -71,5 +71,17 @@ namespace Toolkit.Cast.Tests
 			CastConverter.Register(new CastEnumInt<Shape>());
 			Assert.Same(first, CastConverter.CastFrom<Shape, int>());
 		}
+
+		[Fact]
+		public void TypeConverterOnStringDateTime()
+		{
+			CastStringDateTime converter = new CastStringDateTime();
+			DateTime date = new DateTime(2026, 12, 10, 20, 3, 48);
+			Assert.True(converter.CanConvertFrom(typeof(string)));
+			Assert.Equal(date, converter.ConvertFrom("2026-12-10 20:03:48Z"));
+			Assert.True(converter.CanConvertTo(typeof(string)));
+			Assert.False(converter.CanConvertTo(typeof(DateTime)));
+			Assert.Equal("2026-12-10 20:03:48Z", converter.ConvertTo(date, typeof(string)));
+		}
 	}
 }
