@@ -61,6 +61,10 @@ namespace Toolkit.Cast.Tests
 			CastConverter.Register(new CastEnumByte<Level>());
 			Assert.Equal((byte)200, CastConverter.Cast<Level, byte>(null, Level.High));
 			Assert.Equal(Level.Low, CastConverter.Cast<byte, Level>(null, 1));
+			CastConverter.Register(new CastEnumByte<Color>());
+			Assert.Equal((byte)2, CastConverter.Cast<Color, byte>(null, Color.Blue));
+			CastConverter.Register(new CastEnumInt<Level>());
+			Assert.Equal(200, CastConverter.Cast<Level, int>(null, Level.High));
 		}
 
 		[Fact]
