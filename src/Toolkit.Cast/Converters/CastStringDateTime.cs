@@ -8,14 +8,14 @@ namespace Toolkit.Cast
 	{
 		public override DateTime From(object Context, string value)
 		{
-			string fDef = (Context != null && Context is string && !string.IsNullOrEmpty((string)Context)) ? Context.ToString() : Thread.CurrentThread.CurrentCulture.DateTimeFormat.UniversalSortableDateTimePattern;
+			string fDef = (Context is string && !string.IsNullOrEmpty((string)Context)) ? Context.ToString() : Thread.CurrentThread.CurrentCulture.DateTimeFormat.UniversalSortableDateTimePattern;
 			string val = !string.IsNullOrEmpty(value) ? value : DateTime.MinValue.ToString(fDef, CultureInfo.InvariantCulture);
 			return DateTime.ParseExact(val, fDef, CultureInfo.InvariantCulture);
 		}
 
 		public override string To(object Context, DateTime value)
 		{
-			string fDef = (Context != null && Context is string && !string.IsNullOrEmpty((string)Context)) ? Context.ToString() : Thread.CurrentThread.CurrentCulture.DateTimeFormat.UniversalSortableDateTimePattern;
+			string fDef = (Context is string && !string.IsNullOrEmpty((string)Context)) ? Context.ToString() : Thread.CurrentThread.CurrentCulture.DateTimeFormat.UniversalSortableDateTimePattern;
 			return value.ToString(fDef, CultureInfo.InvariantCulture);
 		}
 	}
