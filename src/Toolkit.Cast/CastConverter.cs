@@ -44,7 +44,7 @@ namespace Toolkit.Cast
 			CastConverter<TTo, TFrom> reverse = CastFrom<TTo, TFrom>();
 			if (reverse != null) return reverse.To(context, value);
 
-			throw new NotImplementedException(string.Format(CultureInfo.CurrentCulture, "Converter {0} {1} missing", typeof(TFrom).ToString(), typeof(TTo).ToString()));
+			throw new NotImplementedException(string.Format(CultureInfo.CurrentCulture, "Converter {0} {1} missing", typeof(TFrom), typeof(TTo)));
 		}
 
 		public static CastConverter<TFrom, TTo> CastFrom<TFrom, TTo>()
